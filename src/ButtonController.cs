@@ -278,6 +278,7 @@ public class ButtonController : InputBase
 
     public void RestartButton()
     {
+        GameManager.Instance.LayoutTransition(GameManager.Scenes.Playground);
     }
 
     public void PurchaseButton()

@@ -39,6 +39,7 @@ public class PayingController : MonoBehaviour {
 		
 		PlaygroundController.Instance.cashierController.state.SetAnimation( 0, "ButtonDown", false);
         PlaygroundController.Instance.cashierController.state.AddAnimation(0, "HandsUp_Idle", true, 0f);
+        PlaygroundController.Instance.cashierController.GetComponent<CharactersAnimatorController>().beep();
 	}
 	
 	public Transform getRandomPlaceholder() {
