@@ -26,8 +26,7 @@ public class Person
                 Wait(words.Length > 1 ? float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture) : 1);
                 break;
             case "back":
-                Host.Key(KeyCode.Escape);
-                Wait(FrameTime);
+                Back();
                 break;
             case "show":
                 Show();
@@ -38,6 +37,12 @@ public class Person
         }
     }
 
+    public void Back()
+    {
+        Host.Key(KeyCode.Escape);
+        Wait(FrameTime);
+    }
+
     public void Wait(float seconds)
     {
         for (int i = 0; i < Math.Max(1, (int)Math.Round(seconds / FrameTime)); i++) Host.Frame(FrameTime);
@@ -46,7 +51,7 @@ public class Person
     /// <summary>
     /// Taps the named object where it shows, or the middle of the screen when no name is given.
     /// </summary>
-    public bool Tap(string name)
+    public bool Tap(string name = null)
     {
         Vector2? point = name == null ? new Vector2(Screen.width / 2f, Screen.height / 2f) : Find(name);
         if (point == null) return false;
@@ -119,7 +124,7 @@ public class Person
             PayingController paying = PayingController.Instance;
             Host.Out.WriteLine($"state: {play.gameState}  speed: {play.gameSpeed}  characters: {play.dadController.state.animation} x{play.dadController.timeScale:0.##}");
             Host.Out.WriteLine($"price: {play.ScreenPriceMesh.text}  paid: {paying.payingGUIPayedMesh.text}  sign: {paying.payingSignMesh.text}  to pay: {paying.payingGUIPriceMesh.text}  percent: {play.PercentMesh.text}");
-            List<string> list = play.taskGoodsList.ConvertAll(g => g.name + (play.taskDashesList[Math.Min(4, play.taskGoodsList.IndexOf(g))].transform.localScale.x > 0 ? " (in trolley)" : ""));
+            List<string> list = play.taskGoodsList.ConvertAll(g => g.name + (play.taskGoodsList.IndexOf(g) > 4 ? " (extra)" : play.taskDashesList[play.taskGoodsList.IndexOf(g)].transform.localScale.x > 0 ? " (in trolley)" : ""));
             Host.Out.WriteLine("list: " + string.Join(", ", list));
             Host.Out.WriteLine("trolley: " + string.Join(", ", TrolleyController.Instance.goodsInTrolley.ConvertAll(g => g.name)));
         }

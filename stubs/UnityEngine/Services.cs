@@ -76,7 +76,7 @@ namespace UnityEngine
     public static class Resources
     {
         /// <summary>
-        /// Loads Resources/path.wav beside the build as an AudioClip named after the file, with
+        /// Loads Resources/path.wav beside the build as an AudioClip named after its path, with
         /// the length its header gives; null where there is no such file.
         /// </summary>
         public static T Load<T>(string path) where T : Object
@@ -85,7 +85,7 @@ namespace UnityEngine
             if (typeof(T) != typeof(AudioClip) || !File.Exists(file)) return null;
             byte[] wav = File.ReadAllBytes(file);
             float length = (float)BitConverter.ToInt32(wav, 40) / BitConverter.ToInt32(wav, 28);
-            return new AudioClip(Path.GetFileName(path), length) as T;
+            return new AudioClip(path, length) as T;
         }
     }
 
