@@ -44,27 +44,50 @@ public abstract class Play
     }
 
     /// <summary>
-    /// Taps the list goods as they show, and throws back from the trolley what is not wanted;
-    /// with checkout, goes on to the checkout and keeps the trolley clean until it starts.
+    /// Taps the list goods as they show, throwing back what is not wanted but the first keep
+    /// goods, until the five are in and the checkout button shows.
     /// </summary>
-    protected void ShopTheList(bool checkout = false)
+    protected void ShopTheList(int keep = 0)
     {
-        for (int i = 0; i < 1000 && (checkout ? Shop.gameState <= PlaygroundController.GameStates.PlayingOpenUi : Shop.taskGoodsInTrolleyCount != 5); i++)
+        for (int i = 0; Shop.taskGoodsInTrolleyCount != 5 || Unwanted(keep) != null || !person.Tappable().Contains("GoToCheckOut [GoToCheckOut_up]"); i++)
         {
-            GoodController extra = Trolley.goodsInTrolley.Find(g => !Shop.taskContainsItem(g) || Trolley.goodsInTrolley.First(o => o.name == g.name) != g);
-            if (extra != null)
-            {
-                person.Tap("Trolley");
-                person.Wait(0.3f);
-                person.Tap(extra.name);
-                person.Tap("CloseTrolley");
-            }
+            Assert.True(i < 1000);
+            Tidy(keep);
             string wanted = Shop.taskGoodsList.Select(g => g.name).FirstOrDefault(n => !Trolley.goodsInTrolley.Exists(g => g.name == n) && person.Tappable().Contains(n));
             if (wanted != null) person.Tap(wanted);
-            if (checkout && extra == null && Shop.taskGoodsInTrolleyCount == 5 && person.Tappable().Contains("GoToCheckOut [GoToCheckOut_up]")) person.Tap("GoToCheckOut");
             person.Wait(0.1f);
         }
-        Assert.Equal(5, Shop.taskGoodsInTrolleyCount);
+    }
+
+    /// <summary>
+    /// Shops the list, goes to the checkout and keeps the trolley tidy until the checkout starts.
+    /// </summary>
+    protected void GoToCheckout(int keep = 0)
+    {
+        ShopTheList(keep);
+        person.Tap("GoToCheckOut");
+        while (Shop.gameState <= PlaygroundController.GameStates.PlayingOpenUi)
+        {
+            Tidy(keep);
+            person.Wait(0.1f);
+        }
+    }
+
+    GoodController Unwanted(int keep)
+    {
+        return Trolley.goodsInTrolley.Where(g => !Shop.taskContainsItem(g) || Trolley.goodsInTrolley.First(o => o.name == g.name) != g).Skip(keep).FirstOrDefault();
+    }
+
+    void Tidy(int keep)
+    {
+        GoodController extra = Unwanted(keep);
+        if (extra != null)
+        {
+            person.Tap("Trolley");
+            person.Wait(0.3f);
+            person.Tap(extra.name);
+            person.Tap("CloseTrolley");
+        }
     }
 
     /// <summary>

@@ -9,8 +9,8 @@ public class RoundTests : Play
     public void AWholeRoundIsShoppedPaidAndScored()
     {
         StartRound();
-        ShopTheList(true);
-        person.Wait(20);
+        GoToCheckout();
+        person.Wait(15);
         Assert.Equal(PlaygroundController.GameStates.Paying, Shop.gameState);
         Pay(Shop.price);
         person.Wait(6);
@@ -56,7 +56,6 @@ public class RoundTests : Play
     {
         StartRound();
         ShopTheList();
-        person.Wait(0.6f);
         Assert.Contains("GoToCheckOut [GoToCheckOut_up]", person.Tappable());
         person.Tap("Trolley");
         person.Tap(Shop.taskGoodsList[0].name);
@@ -78,10 +77,11 @@ public class RoundTests : Play
         person.Wait(1);
         Assert.Equal(shop, Shop.shop.transform.position.x);
         Heard();
+        int count = Shop.taskGoodsInTrolleyCount;
         person.Tap(wanted);
         Assert.Contains("[sound] Environment: throw away", Heard());
         Assert.DoesNotContain(Trolley.goodsInTrolley, g => g.name == wanted);
-        Assert.Equal(0, Shop.taskGoodsInTrolleyCount);
+        Assert.Equal(count - 1, Shop.taskGoodsInTrolleyCount);
         person.Tap("CloseTrolley");
         person.Wait(1);
         Assert.True(Shop.shop.transform.position.x < shop);
@@ -125,7 +125,6 @@ public class RoundTests : Play
     {
         StartRound();
         ShopTheList();
-        person.Wait(0.6f);
         person.Tap("GoToCheckOut");
         person.Wait(1.1f);
         Assert.InRange(Shop.checkoutTranasform.position.x, 18, 20);
@@ -138,20 +137,22 @@ public class RoundTests : Play
     public void EachScanBeepsAndRaisesThePriceThenMoneyIsPaidOntoThePlate()
     {
         StartRound();
-        ShopTheList(true);
-        person.Wait(20);
+        GoToCheckout();
+        person.Wait(15);
         int goods = Trolley.goodsInTrolley.Count;
-        Assert.Equal(goods, Regex.Matches(Heard(), "cash register beep").Count);
+        string heard = Heard();
+        Assert.Equal(goods, Regex.Matches(heard, "cash register beep").Count);
         Assert.InRange(Shop.price, 3 * goods, 9 * goods);
         Assert.Equal(Shop.price.ToString(), Shop.ScreenPriceMesh.text);
+        Assert.Contains("[ads] ShowFullscreenBanner", heard);
         PayingController paying = PayingController.Instance;
-        person.Drag("Bill10", "Plate");
-        Assert.Equal(("10", "<"), (paying.payingGUIPayedMesh.text, paying.payingSignMesh.text));
-        string[] bills = { "Bill10", "Bill10b", "Bill10c", "Bill10d", "Bill5", "Bill5b" };
-        foreach (string bill in bills.Skip(1)) person.Drag(bill, "Plate");
+        string coin = Shop.price % 10 == 1 ? "Coin2" : "Coin1";
+        person.Drag(coin, "Plate");
+        Assert.Equal((coin.Substring(4), "<"), (paying.payingGUIPayedMesh.text, paying.payingSignMesh.text));
+        foreach (string bill in new[] { "Bill10", "Bill10b", "Bill10c", "Bill10d", "Bill5", "Bill5b" }) person.Drag(bill, "Plate");
         Assert.Equal(">", paying.payingSignMesh.text);
         Assert.Equal(Color.red, paying.payingPayedAndPriceBG.color);
-        foreach (string bill in bills) person.Drag("Plate", "Coin1");
+        for (int i = 0; i < 7; i++) person.Drag("Plate", "Coin2b");
         Assert.Equal("0", paying.payingGUIPayedMesh.text);
         person.Wait(0.3f);
         Heard();
@@ -160,5 +161,58 @@ public class RoundTests : Play
         Assert.Contains("[sound] Speech: Sounds/English/Well Done\n[sound] Druzhok: applause", Heard());
         person.Wait(3.5f);
         Assert.Equal(PlaygroundController.GameStates.ShowingResult, Shop.gameState);
+    }
+}
+
+public class LeavingTests : Play
+{
+    [Theory]
+    [InlineData(PlaygroundController.fullTrolleyAction.PopOutFirst)]
+    [InlineData(PlaygroundController.fullTrolleyAction.PutBack)]
+    public void AFullTrolleyFollowsTrolleyControl(PlaygroundController.fullTrolleyAction rule)
+    {
+        StartRound();
+        Shop.TrolleyControl = rule;
+        string[] names = person.Tappable().Where(n => Shop.allGoodsList.Exists(g => g.name == n)).Distinct().Take(7).ToArray();
+        foreach (string name in names) person.Tap(name);
+        person.Wait(1);
+        Assert.Equal(6, Trolley.goodsInTrolley.Count);
+        bool popped = rule == PlaygroundController.fullTrolleyAction.PopOutFirst;
+        Assert.Equal(popped, Trolley.goodsInTrolley.Exists(g => g.name == names[6]));
+        Assert.Equal(!popped, Trolley.goodsInTrolley.Exists(g => g.name == names[0]));
+    }
+
+    [Fact]
+    public void RestartMenuAndBackLeaveTheRound()
+    {
+        StartRound();
+        person.Tap("Pause");
+        person.Wait(0.5f);
+        person.Tap("PauseRestart");
+        person.Wait(1.5f);
+        Assert.Equal(PlaygroundController.GameStates.ShowingTask, Shop.gameState);
+        Assert.Equal(20, Shop.shelves.Count(s => s != null));
+        person.Back();
+        person.Wait(3);
+        Assert.Contains("Play [Play_up]", person.Tappable());
+        Assert.Contains("[sound] Environment: bubble pop", output.ToString());
+        Assert.Contains("[sound] Music: menu music (loop)", Heard());
+        StartRound();
+        person.Tap("Pause");
+        person.Wait(0.5f);
+        person.Tap("PauseMenu");
+        person.Wait(1);
+        Assert.False(Shop.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void AdsAroundTheRoundAreAskedFor()
+    {
+        StartRound();
+        string heard = Heard();
+        Assert.Contains("[ads] LoadInterstitialAd\n[ads] ShowSmallBanner", heard);
+        person.Back();
+        person.Wait(1);
+        Assert.Contains("[ads] HideSmallBanner", Heard());
     }
 }
