@@ -32,8 +32,8 @@ public class PayingController : MonoBehaviour {
     }
     
 	/// <summary>
-	/// This is the cashier's scan animation. The idle loop is queued so the cashier returns to it
-	/// after the button press.
+	/// This is the cashier's scan: the button animation, then the beep that adds to the price. The
+	/// idle loop is queued so the cashier returns to it after the button press.
 	/// </summary>
 	void beep() {
 		
