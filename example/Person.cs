@@ -88,14 +88,22 @@ public class Person
         Collider2D found = null;
         foreach (Collider2D c in UnityEngine.Object.FindObjectsOfType<Collider2D>())
         {
-            Vector3 view = Camera.main.WorldToViewportPoint(c.transform.position);
-            if (c.name == name && c.OverlapPoint(c.transform.position) && view.x > 0 && view.x < 1 && view.y > 0 && view.y < 1 && (found == null || c.transform.position.z < found.transform.position.z))
+            if (c.name == name && Shows(c) && (found == null || c.transform.position.z < found.transform.position.z))
             {
                 found = c;
             }
         }
         if (found == null) Host.Out.WriteLine("nothing called " + name + " to touch on the screen");
         return found == null ? (Vector2?)null : Camera.main.WorldToScreenPoint(found.transform.position);
+    }
+
+    /// <summary>
+    /// A collider that takes a touch at its middle, and the middle is on the screen.
+    /// </summary>
+    static bool Shows(Collider2D c)
+    {
+        Vector3 view = Camera.main.WorldToViewportPoint(c.transform.position);
+        return c.OverlapPoint(c.transform.position) && view.x > 0 && view.x < 1 && view.y > 0 && view.y < 1;
     }
 
     /// <summary>
@@ -106,8 +114,7 @@ public class Person
         List<string> names = new List<string>();
         foreach (InputBase input in UnityEngine.Object.FindObjectsOfType<InputBase>())
         {
-            Vector3 view = Camera.main.WorldToViewportPoint(input.transform.position);
-            if (input.GetComponent<Collider2D>().OverlapPoint(input.transform.position) && view.x > 0 && view.x < 1 && view.y > 0 && view.y < 1)
+            if (Shows(input.GetComponent<Collider2D>()))
             {
                 names.Add(input is ButtonController button ? $"{input.name} [{button.GetComponent<SpriteRenderer>().sprite.name}]" : input.name);
             }
