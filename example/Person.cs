@@ -131,7 +131,11 @@ public class Person
             PayingController paying = PayingController.Instance;
             Host.Out.WriteLine($"state: {play.gameState}  speed: {play.gameSpeed}  characters: {play.dadController.state.animation} x{play.dadController.timeScale:0.##}");
             Host.Out.WriteLine($"price: {play.ScreenPriceMesh.text}  paid: {paying.payingGUIPayedMesh.text}  sign: {paying.payingSignMesh.text}  to pay: {paying.payingGUIPriceMesh.text}  percent: {play.PercentMesh.text}");
-            List<string> list = play.taskGoodsList.ConvertAll(g => g.name + (play.taskGoodsList.IndexOf(g) > 4 ? " (extra)" : play.taskDashesList[play.taskGoodsList.IndexOf(g)].transform.localScale.x > 0 ? " (in trolley)" : ""));
+            List<string> list = new List<string>();
+            for (int i = 0; i < play.taskGoodsList.Count; i++)
+            {
+                list.Add(play.taskGoodsList[i].name + (i > 4 ? " (extra)" : play.taskDashesList[i].transform.localScale.x > 0 ? " (in trolley)" : ""));
+            }
             Host.Out.WriteLine("list: " + string.Join(", ", list));
             Host.Out.WriteLine("trolley: " + string.Join(", ", TrolleyController.Instance.goodsInTrolley.ConvertAll(g => g.name)));
         }

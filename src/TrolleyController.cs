@@ -20,8 +20,7 @@ public class TrolleyController : InputBase
 
     public void init()
     {
-        goodsInTrolley.Clear();
-        isUiOpened = false;
+        release();
         GetComponent<Collider2D>().enabled = true;
     }
 

@@ -81,13 +81,18 @@ public abstract class Play
     void Tidy(int keep)
     {
         GoodController extra = Unwanted(keep);
-        if (extra != null)
-        {
-            person.Tap("Trolley");
-            person.Wait(0.3f);
-            person.Tap(extra.name);
-            person.Tap("CloseTrolley");
-        }
+        if (extra != null) ThrowBack(extra.name);
+    }
+
+    /// <summary>
+    /// Opens the trolley's panel, taps the named goods back to their shelves and closes it.
+    /// </summary>
+    protected void ThrowBack(params string[] names)
+    {
+        person.Tap("Trolley");
+        person.Wait(0.3f);
+        foreach (string name in names) person.Tap(name);
+        person.Tap("CloseTrolley");
     }
 
     /// <summary>

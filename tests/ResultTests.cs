@@ -28,13 +28,7 @@ public class ResultTests : Play
         StartRound();
         while (Shop.gameState <= PlaygroundController.GameStates.PlayingOpenUi)
         {
-            if (Trolley.goodsInTrolley.Count > 0)
-            {
-                person.Tap("Trolley");
-                person.Wait(0.3f);
-                Trolley.goodsInTrolley.Select(g => g.name).ToList().ForEach(n => person.Tap(n));
-                person.Tap("CloseTrolley");
-            }
+            if (Trolley.goodsInTrolley.Count > 0) ThrowBack(Trolley.goodsInTrolley.Select(g => g.name).ToArray());
             person.Wait(0.1f);
         }
         Assert.Contains("[sound] Environment: checkout beep", Heard());
