@@ -16,7 +16,7 @@ public static class Scene
     };
     static readonly AudioClip click = Clip("click");
 
-    public static void Build(PlaygroundController.fullTrolleyAction trolleyControl = PlaygroundController.fullTrolleyAction.PopOutFirst)
+    public static void Build()
     {
         Host.Load(() =>
         {
@@ -34,7 +34,7 @@ public static class Scene
             game.speachWellDone = Source("Speech", manager);
             game.fadeScreen = Sprite("FadeScreen", manager, 0, 0, -9, 18, 10);
             game.fadeScreen.SetActive(false);
-            game.layouts = new List<BaseController> { Menu(), Playground(trolleyControl) };
+            game.layouts = new List<BaseController> { Menu(), Playground() };
         });
     }
 
@@ -79,12 +79,11 @@ public static class Scene
         return menu;
     }
 
-    static PlaygroundController Playground(PlaygroundController.fullTrolleyAction trolleyControl)
+    static PlaygroundController Playground()
     {
         GameObject root = Obj("Playground", null, 0, 0);
         PlaygroundController play = root.AddComponent<PlaygroundController>();
         PayingController paying = root.AddComponent<PayingController>();
-        play.TrolleyControl = trolleyControl;
         play.trolleeyHitAudioClip = Clip("trolley hit");
         play.throwAwayAudioClip = Clip("throw away");
         play.bubblePopAudioClip = Clip("bubble pop");
@@ -182,7 +181,7 @@ public static class Scene
         play.ResultPersentParticles = Obj("ResultParticles", play.finalGui, 5, 0);
 
         play.PayingGame = Obj("PayingGame", root, 0, 0);
-        play.payingPlate = play.plate = Sprite("Plate", play.PayingGame, 2, -0.5f, 0, 3, 1.5f);
+        play.payingPlate = Sprite("Plate", play.PayingGame, 2, -0.5f, 0, 3, 1.5f);
         play.payingPlate.AddComponent<BoxCollider2D>().size = new Vector2(3, 1.5f);
         play.payingPayedAndPriceBG = paying.payingPayedAndPriceBG = Sprite("PayBoard", play.PayingGame, -4, 2, 0, 4, 2).GetComponent<SpriteRenderer>();
         paying.payingGUIPayedMesh = Text("Paid", play.PayingGame, -5, 2);
@@ -267,7 +266,6 @@ public static class Scene
         button.type = type;
         button.radio = radio;
         button.click_sound = click;
-        button.TargetCamera = Camera.main;
         string[] states = radio ? new[] { "_on_up", "_on_down", "_off_up", "_off_down" } : new[] { "_up", "_down" };
         button.sprites = System.Array.ConvertAll(states, state => new Sprite(name + state));
         return button;

@@ -128,7 +128,7 @@ namespace DG.Tweening
 
     public static class DOVirtual
     {
-        public static Tween DelayedCall(float delay, TweenCallback callback, bool ignoreTimeScale = true)
+        public static Tween DelayedCall(float delay, TweenCallback callback)
         {
             return DOTween.Add(new Tween(null, 0, null)).SetDelay(delay).OnComplete(callback);
         }
@@ -188,7 +188,7 @@ namespace DG.Tweening
             });
         }
 
-        public static Tween DOMove(this Transform t, Vector3 end, float duration, bool snapping = false)
+        public static Tween DOMove(this Transform t, Vector3 end, float duration)
         {
             return To(t, duration, () =>
             {
@@ -197,7 +197,7 @@ namespace DG.Tweening
             });
         }
 
-        public static Tween DOLocalMove(this Transform t, Vector3 end, float duration, bool snapping = false)
+        public static Tween DOLocalMove(this Transform t, Vector3 end, float duration)
         {
             return To(t, duration, () =>
             {
@@ -206,9 +206,9 @@ namespace DG.Tweening
             });
         }
 
-        public static Tween DOMoveX(this Transform t, float end, float duration, bool snapping = false) => Axis(t, 0, end, duration, false);
-        public static Tween DOMoveY(this Transform t, float end, float duration, bool snapping = false) => Axis(t, 1, end, duration, false);
-        public static Tween DOLocalMoveX(this Transform t, float end, float duration, bool snapping = false) => Axis(t, 0, end, duration, true);
+        public static Tween DOMoveX(this Transform t, float end, float duration) => Axis(t, 0, end, duration, false);
+        public static Tween DOMoveY(this Transform t, float end, float duration) => Axis(t, 1, end, duration, false);
+        public static Tween DOLocalMoveX(this Transform t, float end, float duration) => Axis(t, 0, end, duration, true);
         public static Tween DOLocalMoveY(this Transform t, float end, float duration, bool snapping = false) => Axis(t, 1, end, duration, true);
 
         public static Tween DOScale(this Transform t, Vector3 end, float duration)

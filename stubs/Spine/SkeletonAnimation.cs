@@ -1,5 +1,5 @@
 // Stand-in for Spine's runtime (SkeletonAnimation, Spine.AnimationState): draws nothing and keeps
-// the animation it was told to play, and the one queued after it, so a person can read them.
+// the animation it was told to play, so a person can read it.
 using UnityEngine;
 
 public class SkeletonAnimation : MonoBehaviour
@@ -12,19 +12,15 @@ namespace Spine
 {
     public class AnimationState
     {
-        public string animation, next;
-        public bool loop;
+        public string animation;
 
         public void SetAnimation(int trackIndex, string animationName, bool loop)
         {
             animation = animationName;
-            this.loop = loop;
-            next = null;
         }
 
         public void AddAnimation(int trackIndex, string animationName, bool loop, float delay)
         {
-            next = animationName;
         }
     }
 }

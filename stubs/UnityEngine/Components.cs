@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine's components (UnityEngine): renderers that only hold what they
 // would draw, an Animator that plays no clips, box colliders that answer hit tests, an orthographic
 // camera, and audio sources that write each sound they play as a line, busy for the clip's length.
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -39,11 +38,8 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
-        readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
-
         public void SetBool(string name, bool value)
         {
-            bools[name] = value;
         }
     }
 
@@ -76,7 +72,6 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         static Camera last;
-        public bool orthographic = true;
         public float orthographicSize = 5;
 
         public Camera()

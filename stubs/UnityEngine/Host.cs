@@ -132,15 +132,7 @@ namespace UnityEngine
             }
             foreach (Object o in pending.ToArray())
             {
-                if (o is GameObject g)
-                {
-                    DestroyNow(g);
-                }
-                else if (o is Component c && !(c is Transform))
-                {
-                    c.destroyed = true;
-                    c.gameObject.components.Remove(c);
-                }
+                if (o is GameObject g) DestroyNow(g);
             }
             pending.Clear();
             behaviours.RemoveAll(b => b.destroyed);

@@ -55,7 +55,7 @@ namespace UnityEngine
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
             T copy = Instantiate(original);
-            Transform t = copy is GameObject g ? g.transform : ((Component)(Object)copy).transform;
+            Transform t = ((GameObject)(Object)copy).transform;
             t.position = position;
             t.rotation = rotation;
             return copy;
@@ -63,7 +63,7 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original) where T : Object
         {
-            GameObject root = original as GameObject ?? ((Component)(Object)original).gameObject;
+            GameObject root = (GameObject)(Object)original;
             Dictionary<Object, Object> map = new Dictionary<Object, Object>();
             GameObject copy = CopyTree(root, null, map);
             copy.name = root.name + "(Clone)";
@@ -107,7 +107,7 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Points a copied component's references into the copy, lists and arrays included.
+        /// Points a copied component's references into the copy, lists included.
         /// </summary>
         static void Remap(Component c, Dictionary<Object, Object> map)
         {
@@ -123,9 +123,9 @@ namespace UnityEngine
                     }
                     else if (value is IList list && !(value is string))
                     {
-                        Type item = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType.IsGenericType ? f.FieldType.GetGenericArguments()[0] : null;
+                        Type item = f.FieldType.IsGenericType ? f.FieldType.GetGenericArguments()[0] : null;
                         if (item == null || !typeof(Object).IsAssignableFrom(item)) continue;
-                        IList copy = f.FieldType.IsArray ? (IList)((Array)list).Clone() : (IList)Activator.CreateInstance(f.FieldType, list);
+                        IList copy = (IList)Activator.CreateInstance(f.FieldType, list);
                         for (int i = 0; i < copy.Count; i++)
                         {
                             if (copy[i] is Object e && map.TryGetValue(e, out Object m)) copy[i] = m;
@@ -219,7 +219,6 @@ namespace UnityEngine
         public string tag
         {
             get { return go.tag; }
-            set { go.tag = value; }
         }
 
         public override string name
@@ -302,11 +301,6 @@ namespace UnityEngine
         public void Rotate(Vector3 angles)
         {
             localEulerAngles += angles;
-        }
-
-        public int childCount
-        {
-            get { return children.Count; }
         }
 
         public IEnumerator GetEnumerator()
