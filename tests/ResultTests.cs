@@ -26,6 +26,8 @@ public class ResultTests : Play
     public void AnEmptyTrolleyGoesFromTheCheckoutStraightToAScoreShownAsTen()
     {
         StartRound();
+        person.Wait(3);
+        Assert.DoesNotContain("checkout beep", Heard());
         while (Shop.gameState <= PlaygroundController.GameStates.PlayingOpenUi)
         {
             if (Trolley.goodsInTrolley.Count > 0) ThrowBack(Trolley.goodsInTrolley.Select(g => g.name).ToArray());

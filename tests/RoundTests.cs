@@ -6,20 +6,6 @@ using Xunit;
 public class RoundTests : Play
 {
     [Fact]
-    public void AWholeRoundIsShoppedPaidAndScored()
-    {
-        StartRound();
-        GoToCheckout();
-        person.Wait(15);
-        Assert.Equal(PlaygroundController.GameStates.Paying, Shop.gameState);
-        Pay(Shop.price);
-        person.Wait(6);
-        Assert.Equal("100", Shop.PercentMesh.text);
-        Assert.True(Shop.ResultPersentParticles.activeSelf);
-        Assert.Contains("[sound] Environment: applause", Heard());
-    }
-
-    [Fact]
     public void ARoundSetsUpShelvesAndAListOfFiveThenATapStartsPlay()
     {
         person.Wait(8);
@@ -103,8 +89,9 @@ public class RoundTests : Play
     public void PauseFreezesTheWorldAndResumeSendsFlyingGoodsBack()
     {
         StartRound();
-        GoodController good = Shop.allGoodsList.First(g => person.Tappable().Contains(g.name));
-        person.Tap(good.name);
+        string name = Shop.allGoodsList.Where(g => person.Tappable().Contains(g.name)).OrderBy(g => g.transform.position.x).Last().name;
+        person.Tap(name);
+        GoodController good = Shop.animatedObjects.Single(g => g.name == name);
         person.Tap("Pause");
         Vector3 flying = good.transform.position;
         person.Wait(1);
@@ -161,6 +148,10 @@ public class RoundTests : Play
         Assert.Contains("[sound] Speech: Sounds/English/Well Done\n[sound] Druzhok: applause", Heard());
         person.Wait(3.5f);
         Assert.Equal(PlaygroundController.GameStates.ShowingResult, Shop.gameState);
+        person.Wait(2.5f);
+        Assert.Equal("100", Shop.PercentMesh.text);
+        Assert.True(Shop.ResultPersentParticles.activeSelf);
+        Assert.Contains("[sound] Environment: applause", Heard());
     }
 }
 
@@ -193,10 +184,11 @@ public class LeavingTests : Play
         Assert.Equal(PlaygroundController.GameStates.ShowingTask, Shop.gameState);
         Assert.Equal(20, Shop.shelves.Count(s => s != null));
         person.Back();
-        person.Wait(3);
-        Assert.Contains("Play [Play_up]", person.Tappable());
-        Assert.Contains("[sound] Environment: bubble pop", output.ToString());
+        person.Wait(0.6f);
         Assert.Contains("[sound] Music: menu music (loop)", Heard());
+        person.Wait(2.4f);
+        Assert.Contains("Play [Play_up]", person.Tappable());
+        Assert.Contains("[sound] Environment: bubble pop", Heard());
         StartRound();
         person.Tap("Pause");
         person.Wait(0.5f);
