@@ -58,7 +58,7 @@ public class CharactersAnimatorController : MonoBehaviour {
     public void randomObligatoryAction()
     {      
             backToIdle();
-        animator.SetBool("isJupming", false);
+        animator.SetBool("isJumping", false);
                 switch (this.characterType)
                 {
                     case Character.Dad:

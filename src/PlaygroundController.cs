@@ -187,8 +187,7 @@ public class PlaygroundController : BaseController
 
 	/// <summary>
 	/// Picks one good from each shelf in georgeTaskIndex for George to grab. Those indexes must be
-	/// smaller than shelves.Count. The name check against the task list only runs when dadTaskList
-	/// is not empty.
+	/// smaller than shelves.Count. Goods whose names are on the task list are not picked.
 	/// </summary>
 	void createGeorgeList()
 	{
@@ -202,7 +201,7 @@ public class PlaygroundController : BaseController
 		    // This retry loop never ends if every good on the shelf already has a name on the
 		    // list.
 		    goodIndex = UnityEngine.Random.Range(0, shelveController.goodsOnShelve.Count);
-			if (dadTaskList.Count != 0)
+			if (taskGoodsList.Count != 0)
 			{
 				foreach(GoodController good in taskGoodsList)
 				{

@@ -38,6 +38,19 @@ public class RoundTests : Play
     }
 
     [Fact]
+    public void GeorgeTakesNothingOnTheListRoundAfterRound()
+    {
+        for (int round = 0; round < 8; round++)
+        {
+            StartRound();
+            person.Wait(50);
+            Assert.Equal(5, Trolley.goodsInTrolley.Count);
+            Assert.DoesNotContain(Trolley.goodsInTrolley, g => Shop.taskContainsItem(g));
+            person.Back();
+        }
+    }
+
+    [Fact]
     public void TheCheckoutButtonShowsWithFiveListGoodsAndGoesWhenOneLeaves()
     {
         StartRound();
