@@ -403,7 +403,7 @@ public class ButtonController : InputBase
     public override bool OnTouchDown(Vector2 point)
     {
         focus = true;
-        InputManager.Instance.SetFocus(this.GetComponent<InputBase>());
+        InputManager.Instance.SetFocus(this);
         this.ButtonDown();
         return true;
     }
@@ -415,7 +415,7 @@ public class ButtonController : InputBase
         if (focus)
         {
             focus = false;
-            InputManager.Instance.RemoveFocus(this.GetComponent<InputBase>());
+            InputManager.Instance.RemoveFocus(this);
             this.ButtonUp();
 
             if (this.gameObject.GetComponent<Collider2D>().OverlapPoint(point))

@@ -195,7 +195,7 @@ public class PlaygroundController : BaseController
 		int goodIndex;
 		ShelveController shelveController;
 		for(int i = 0; i < georgeTaskIndex.Length; i++){
-			shelveController = shelves[georgeTaskIndex[i]].GetComponent<ShelveController>();
+			shelveController = shelves[georgeTaskIndex[i]];
 		do {
 				isPossible = true;
 		    // This retry loop never ends if every good on the shelf already has a name on the
@@ -228,7 +228,7 @@ public class PlaygroundController : BaseController
 			if (Mathf.Abs(georgeTaskList[0].transform.position.x-georgeTranasform.position.x) < 0.5f)
 			{
 				georgeController.jump();
-				georgeTaskList[0].GetComponent<GoodController>().touchAction();
+				georgeTaskList[0].touchAction();
 				georgeController.transform.DOMoveY(georgeTaskList[0].transform.position.y, 0.4f).OnComplete(() => {
 					georgeController.transform.DOLocalMoveY(0.25f, 0.4f);
 					georgeController.timeScale = 1;
@@ -255,11 +255,11 @@ public class PlaygroundController : BaseController
 			GameObject extraShelve;
 			if (i == 5)
 			{
-			    extraShelve = Instantiate(shelves[0].gameObject, new UnityEngine.Vector3(lastShelvePosition, shelves[0].transform.position.y, shelves[0].transform.position.z), shelves[0].transform.rotation) as GameObject;
+			    extraShelve = Instantiate(shelves[0].gameObject, new UnityEngine.Vector3(lastShelvePosition, shelves[0].transform.position.y, shelves[0].transform.position.z), shelves[0].transform.rotation);
 			}
 			else
 			{
-			    extraShelve = Instantiate(shelves[counter].gameObject, new UnityEngine.Vector3(lastShelvePosition, shelves[0].transform.position.y, shelves[0].transform.position.z), shelves[0].transform.rotation) as GameObject;
+			    extraShelve = Instantiate(shelves[counter].gameObject, new UnityEngine.Vector3(lastShelvePosition, shelves[0].transform.position.y, shelves[0].transform.position.z), shelves[0].transform.rotation);
 			}
 			ShelveController extraShelveController = extraShelve.GetComponent<ShelveController>();
 			shelves.Add(extraShelveController);
@@ -305,7 +305,7 @@ public class PlaygroundController : BaseController
 		int counter = 0;
 		for (int i = 1; i < shelves.Count; i += 3)
 		{
-			shelveController = shelves[i].GetComponent<ShelveController>();
+			shelveController = shelves[i];
 			do {
 					isPossible = true;
 					goodIndex =  UnityEngine.Random.Range(0, shelveController.goodsOnShelve.Count);
@@ -1257,7 +1257,7 @@ public class PlaygroundController : BaseController
 	createGeorgeList();
 	initGUI();
 	initTaskScene();
-	AudioController.PlayMusic(GameManager.Instance.music,  music[(int)UnityEngine.Random.Range(0,music.Count)] , true);
+	AudioController.PlayMusic(GameManager.Instance.music,  music[UnityEngine.Random.Range(0,music.Count)] , true);
 	ManagerGoogle.Instance.LoadInterstitialAd();
 	ManagerGoogle.Instance.ShowSmallBanner();
  }
