@@ -166,17 +166,14 @@ public class PayingController : MonoBehaviour {
 		
 		foreach( GoodController good in TrolleyController.Instance.goodsInTrolley ) {
 			
-			// The item is copied to a local so each set of nested callbacks keeps its own good.
-			GoodController NewGood = good;
-			
 			// Moving the item to the conveyor's z depth makes it render at the belt layer.
-			NewGood.transform.position = new Vector3( NewGood.transform.position.x, NewGood.transform.position.y, ConvayerLane.transform.position.z );
+			good.transform.position = new Vector3( good.transform.position.x, good.transform.position.y, ConvayerLane.transform.position.z );
 			
-			NewGood.transform.DORotate(new Vector3( 0,0,0 ), 1).SetDelay( delay );
+			good.transform.DORotate(new Vector3( 0,0,0 ), 1).SetDelay( delay );
 			
-			NewGood.transform.DOMoveX( ConvayerLane.transform.position.x - 3 , 1).SetDelay( delay );
+			good.transform.DOMoveX( ConvayerLane.transform.position.x - 3 , 1).SetDelay( delay );
 			
-			NewGood.transform.DOMoveY( this.transform.position.y + 2, 0.5f ).SetDelay(delay).OnComplete( delegate {
+			good.transform.DOMoveY( this.transform.position.y + 2, 0.5f ).SetDelay(delay).OnComplete( delegate {
 				
 				DOVirtual.DelayedCall( 1.3f, delegate {
 					beep();
@@ -184,19 +181,19 @@ public class PayingController : MonoBehaviour {
 				
 					// The item lands on the belt, lifted by 30% of its sprite height so it sits on
 					// the surface instead of sinking into it.
-					NewGood.transform.DOMoveY( ConvayerLane.transform.position.y + NewGood.spriteRenderer.sprite.bounds.size.y*0.3f, 0.5f ).SetEase( Ease.InBack ).OnComplete( delegate {
+					good.transform.DOMoveY( ConvayerLane.transform.position.y + good.spriteRenderer.sprite.bounds.size.y*0.3f, 0.5f ).SetEase( Ease.InBack ).OnComplete( delegate {
 						
 						
-						NewGood.transform.DOMoveX( NewGood.transform.position.x + 7, 1.8f ).SetEase( Ease.Linear ).OnComplete( delegate {
+						good.transform.DOMoveX( good.transform.position.x + 7, 1.8f ).SetEase( Ease.Linear ).OnComplete( delegate {
 							
 							
 							// Each getRandomPlaceholder call picks again, so x and the two y
 							// targets may come from different bags.
-							NewGood.transform.DOMoveX( getRandomPlaceholder().position.x, 0.5f );
+							good.transform.DOMoveX( getRandomPlaceholder().position.x, 0.5f );
 							
-							NewGood.transform.DOMoveY( getRandomPlaceholder().position.y + 4, 0.25f ).SetEase( Ease.InBack ).OnComplete( delegate { 
+							good.transform.DOMoveY( getRandomPlaceholder().position.y + 4, 0.25f ).SetEase( Ease.InBack ).OnComplete( delegate { 
 								
-								NewGood.transform.DOMoveY( getRandomPlaceholder().position.y, 0.25f ).SetEase( Ease.InBack );
+								good.transform.DOMoveY( getRandomPlaceholder().position.y, 0.25f ).SetEase( Ease.InBack );
 								
 								// count is shared by all the closures. Only the last good to land
 								// starts the paying stage, one second later.
