@@ -77,7 +77,7 @@ public class PayingController : MonoBehaviour {
     /// </summary>
     void check() {
 
-        Callback e = () => {
+        Callback callback1 = () => {
             
             PlaygroundController.Instance.ShoppingGame.SetActive( false );
             PlaygroundController.Instance.PayingGame.SetActive( true );
@@ -97,17 +97,17 @@ public class PayingController : MonoBehaviour {
                 
             });
             
-            Callback e1 = () => {
+            Callback callback2 = () => {
                 
                 GameManager.Instance.fadeScreen.SetActive( false );
 
             };
             
-            GEffects.Fade( GameManager.Instance.fadeScreen, 0.5f, 1f, 0f, 0f, null, e1);
+            GEffects.Fade( GameManager.Instance.fadeScreen, 0.5f, 1f, 0f, 0f, null, callback2);
             
         };
 
-        GEffects.Fade( GameManager.Instance.fadeScreen, 0.5f, 0f, 1f, 0f, null, e);
+        GEffects.Fade( GameManager.Instance.fadeScreen, 0.5f, 0f, 1f, 0f, null, callback1);
 
     }
 	
@@ -121,7 +121,7 @@ public class PayingController : MonoBehaviour {
 			bagsPlaceholders.Add( placeholder );
 		}
 		
-		PlaygroundController.Instance.hideGoToChekOutButton();
+		PlaygroundController.Instance.hideGoToCheckOutButton();
 
         Instance.release();
 		

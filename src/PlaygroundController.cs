@@ -157,7 +157,7 @@ public class PlaygroundController : BaseController
 	bool isTaskCompleted;
 	bool isResultStarted;
 	bool isResultCompleted;
-	bool isCheckuotAllowed;
+	bool isCheckOutAllowed;
 
 
 	void Awake()
@@ -265,12 +265,12 @@ public class PlaygroundController : BaseController
 			shelves.Add(extraShelveController);
 			extraShelve.transform.parent = shelvesGroup.transform;
 
-			foreach (GoodController I in extraShelveController.goodsOnShelve)
+			foreach (GoodController good in extraShelveController.goodsOnShelve)
 			{
-				allGoodsList.Add(I);
+				allGoodsList.Add(good);
 				// Assumes the good sits three levels below its shelf's root.
-				I.parentShelve = I.transform.parent.transform.parent.transform.parent.gameObject.GetComponent<ShelveController>();
-				I.init();
+				good.parentShelve = good.transform.parent.transform.parent.transform.parent.gameObject.GetComponent<ShelveController>();
+				good.init();
 			}
 			extraShelve.transform.localScale = shelves[0].transform.localScale;
 			// Shelves overlap by 0.02 units so no gap shows between neighbours.
@@ -294,9 +294,9 @@ public class PlaygroundController : BaseController
 			taskGoodsPlaceholdersList.Add(placeholder.gameObject);
 		}
 
-		foreach (GameObject V in taskDashesList)
+		foreach (GameObject dash in taskDashesList)
 		{
-			V.transform.localScale = new Vector3(0, 0, 0);
+			dash.transform.localScale = new Vector3(0, 0, 0);
 		}
 
 		bool isPossible = true;
@@ -349,11 +349,11 @@ public class PlaygroundController : BaseController
 			counter++;
 		}
 
-		foreach(GoodController I in taskGoodsList)
+		foreach(GoodController good in taskGoodsList)
 			{
-				I.GetComponent<Collider2D>().enabled = false;
-				I.spriteRenderer.sortingLayerName = "interface";
-				I.transform.localScale = new Vector3(1.4f, 1.4f, 0);
+				good.GetComponent<Collider2D>().enabled = false;
+				good.spriteRenderer.sortingLayerName = "interface";
+				good.transform.localScale = new Vector3(1.4f, 1.4f, 0);
 			}
 	}
 
@@ -362,7 +362,7 @@ public class PlaygroundController : BaseController
 		gameState = state;
 	}
 
-	public void hideGoToChekOutButton()
+	public void hideGoToCheckOutButton()
 	{
 		isCheckOutButtonAppeared = false;
 		GoToCheckOutbutton.GetComponent<Collider2D>().enabled = false;
@@ -388,7 +388,7 @@ public class PlaygroundController : BaseController
 		{
 			if (isCheckOutButtonAppeared)
 			{
-				hideGoToChekOutButton();
+				hideGoToCheckOutButton();
 			}
 		}
 	}
@@ -488,7 +488,7 @@ public class PlaygroundController : BaseController
 		// The dad's speed is used as the shared speed, so defrostWorld can restore the same speed
 		// to every character except the cashier.
 		lastAnimationSpeed = dadController.timeScale;
-		hideGoToChekOutButton();
+		hideGoToCheckOutButton();
 
 		peppaController.timeScale = 0;
 		dadController.timeScale = 0;
@@ -553,7 +553,7 @@ public class PlaygroundController : BaseController
 		ResultPersentTable.transform.localScale = Vector3.zero;
 		ResultPersentParticles.SetActive(false);
 		momResult.SetActive(true);
-		isCheckuotAllowed = true;
+		isCheckOutAllowed = true;
 		isCheckOutButtonPressed = false;
 
 		speedUpButton.GetComponent<Alignment>().SetAlignment();
@@ -585,9 +585,9 @@ public class PlaygroundController : BaseController
 		trolleyUIBackground.transform.localScale = new Vector3(0, 0, 0);
 
 		taskGUI.GetComponent<Alignment>().SetAlignment();
-		foreach (GameObject V in taskDashesList)
+		foreach (GameObject dash in taskDashesList)
 		{
-			V.transform.localScale = new Vector3(0, 0, 0);
+			dash.transform.localScale = new Vector3(0, 0, 0);
 		}
 
 		fullGui.transform.localScale = new Vector3 (0, 0, 0);
@@ -600,9 +600,9 @@ public class PlaygroundController : BaseController
 		isCheckOutButtonPressed = false;
 		taskGUI.GetComponent<Alignment>().SetAlignment();
 		trolleyUIBackground.transform.localScale = new Vector3(0, 0, 0);
-		foreach (GameObject V in taskDashesList)
+		foreach (GameObject dash in taskDashesList)
 		{
-			V.transform.localScale = new Vector3(0, 0, 0);
+			dash.transform.localScale = new Vector3(0, 0, 0);
 		}
 	}
 
@@ -613,20 +613,20 @@ public class PlaygroundController : BaseController
 	void locateShelvesRandomly()
 	{
 		lastShelvePosition = GetScreen.left;
-		int[] reveal = new int[shelvesPrefabs.Count];
+		int[] placedCount = new int[shelvesPrefabs.Count];
 
-		for(int i = 0; i < reveal.Length; i++)
+		for(int i = 0; i < placedCount.Length; i++)
 		{
-			reveal[i] = 0;
+			placedCount[i] = 0;
 		}
 		int shelveIndex;
 		for(int i = 0; i < shelvesPrefabs.Count * 2; i++)
 		{
 			do
 			{
-				shelveIndex = UnityEngine.Random.Range(0, reveal.Length);
-			}while(reveal[shelveIndex] >= 2);
-			reveal[shelveIndex]++;
+				shelveIndex = UnityEngine.Random.Range(0, placedCount.Length);
+			}while(placedCount[shelveIndex] >= 2);
+			placedCount[shelveIndex]++;
 			GameObject newShelve = Instantiate(shelvesPrefabs[shelveIndex]);
 			ShelveController newShelveController = newShelve.GetComponent<ShelveController>();
 			shelves.Add(newShelveController);
@@ -641,9 +641,9 @@ public class PlaygroundController : BaseController
 	void initShelves()
 	{
 		locateShelvesRandomly();
-		foreach (ShelveController I in shelves)
+		foreach (ShelveController shelve in shelves)
 		{
-			I.locateGoods();
+			shelve.locateGoods();
 		}
 	}
 
@@ -743,19 +743,19 @@ public class PlaygroundController : BaseController
 				taskPapreListCrosses.Add(placeholder.gameObject);
 			}
 
-			foreach (GameObject V in taskPapreListDashes)
+			foreach (GameObject dash in taskPapreListDashes)
 			{
-				V.transform.localScale = new Vector3(0, 0, 0);
+				dash.transform.localScale = new Vector3(0, 0, 0);
 			}
 
-			foreach (GameObject V in taskPapreListQuestionMarks)
+			foreach (GameObject questionMark in taskPapreListQuestionMarks)
 			{
-				V.transform.localScale = new Vector3(0, 0, 0);
+				questionMark.transform.localScale = new Vector3(0, 0, 0);
 			}
 
-			foreach (GameObject V in taskPapreListCrosses)
+			foreach (GameObject cross in taskPapreListCrosses)
 			{
-				V.transform.localScale = new Vector3(0, 0, 0);
+				cross.transform.localScale = new Vector3(0, 0, 0);
 			}
 
 		showTask();
@@ -879,7 +879,7 @@ public class PlaygroundController : BaseController
 			}
 		}
 
-		hideGoToChekOutButton();
+		hideGoToCheckOutButton();
 		MomTransform.gameObject.SetActive(false);
 		foreach (GameObject el in taskPapreListWritings)
 		{
@@ -1027,23 +1027,23 @@ public class PlaygroundController : BaseController
 			// Each matched list item is worth 20 and each miss or extra item costs 10. Example: 4
 			// matches, 1 miss and 1 extra give 80 - 20 = 60. Five matches with no extra give
 			// exactly 100, the only score that turns on the particles.
-			int resultPersent = resultGoals * 20 - resultFails*10;
+			int resultPercent = resultGoals * 20 - resultFails*10;
 			// Scores of 10 or less, including negatives, are shown as 10, so the displayed result
 			// never goes below 10.
-			if (resultPersent > 10)
+			if (resultPercent > 10)
 			{
-				PercentMesh.text = resultPersent.ToString();
+				PercentMesh.text = resultPercent.ToString();
 			}
 			else
 			{
 				PercentMesh.text = "10";
 			}
-			if (resultPersent == 100)
+			if (resultPercent == 100)
 			{
 				DOVirtual.DelayedCall(0.4f, () => { ResultPersentParticles.SetActive(true); });
 			}
 			ResultPersentTable.transform.DOScale(Vector3.one, 0.2f);
-			if (resultPersent > 70)
+			if (resultPercent > 70)
 			{
 				AudioController.PlayStream(GameManager.Instance.environmentAudioSource, applauseAudioClip, false);
 				AudioController.PlayStream(GameManager.Instance.speachWellDone, LanguageAudio.Instance.GetSoundByName("Well Done", true) , false);
@@ -1274,22 +1274,22 @@ public class PlaygroundController : BaseController
 	 GoToCheckOutbutton.GetComponent<Animator>().enabled = false;
 	print("release");
 	shop.transform.position = new Vector3(0, 0, 0);
-	foreach (ShelveController I in shelves)
+	foreach (ShelveController shelve in shelves)
 	{
-		Destroy(I.gameObject);
+		Destroy(shelve.gameObject);
 	}
 	shelves.Clear();
-	foreach (GoodController I in allGoodsList)
+	foreach (GoodController good in allGoodsList)
 	{
-		if (I != null)
+		if (good != null)
 		{
-			Destroy(I.gameObject);
+			Destroy(good.gameObject);
 		}
 	}
 	allGoodsList.Clear();
-	foreach (GoodController I in taskGoodsList)
+	foreach (GoodController good in taskGoodsList)
 	{
-		Destroy(I.gameObject);
+		Destroy(good.gameObject);
 	}
 	animatedObjects.Clear();
 	taskGoodsList.Clear();
