@@ -205,7 +205,7 @@ public class ButtonController : InputBase
     {
         // The language button shrinks away first; the flag panel opens and the flag colliders come
         // on only when that shrink ends, so the flags cannot be tapped mid-animation.
-        transform.DOScale(new Vector3(0, 0, 0), 0.1f).OnComplete(()=> {
+        transform.DOScale(Vector3.zero, 0.1f).OnComplete(()=> {
            
 
             MenuController.Instance.flagPannel.transform.DOScale(new Vector3(0.5f,0.5f,0),0.1f).SetEase(Ease.OutBack);
@@ -233,7 +233,7 @@ public class ButtonController : InputBase
         print(PlayerPrefs.GetString("Language"));
         Languages.Instance.SetLanguageByName(gameObject.name);
        
-            MenuController.Instance.flagPannel.transform.DOScale(new Vector3(0, 0, 0), 0.1f).OnComplete(() => {
+            MenuController.Instance.flagPannel.transform.DOScale(Vector3.zero, 0.1f).OnComplete(() => {
 
 
             });

@@ -147,7 +147,7 @@ public class MenuController : BaseController {
                 OBTAVEL_logo.GetComponent<Animator>().enabled = true;
             } );
 			
-			playButton.transform.DOScale( new Vector3( 1f, 1f, 1f ), 0.5f ).SetDelay( 1.5f ).SetEase( Ease.OutBack ).OnPlay( delegate {
+			playButton.transform.DOScale( Vector3.one, 0.5f ).SetDelay( 1.5f ).SetEase( Ease.OutBack ).OnPlay( delegate {
 				
 				
 				AudioController.PlayStream( GameManager.Instance.environmentAudioSource, bubblePop );
@@ -155,13 +155,13 @@ public class MenuController : BaseController {
 				
 			});
 			
-			soundButton.transform.DOScale( new Vector3( 1f, 1f, 1f ), 0.5f ).SetDelay( 0.8f ).SetEase( Ease.OutBack ).OnPlay( delegate {
+			soundButton.transform.DOScale( Vector3.one, 0.5f ).SetDelay( 0.8f ).SetEase( Ease.OutBack ).OnPlay( delegate {
 				
 				AudioController.PlayStream( GameManager.Instance.environmentAudioSource, bubblePop );
 				
 			});
 			
-			musicButton.transform.DOScale( new Vector3( 1f, 1f, 1f ), 0.5f ).SetDelay( 0.5f ).SetEase( Ease.OutBack ).OnPlay( delegate {
+			musicButton.transform.DOScale( Vector3.one, 0.5f ).SetDelay( 0.5f ).SetEase( Ease.OutBack ).OnPlay( delegate {
 				
 				AudioController.PlayStream( GameManager.Instance.environmentAudioSource, bubblePop );
 				

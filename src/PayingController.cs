@@ -169,7 +169,7 @@ public class PayingController : MonoBehaviour {
 			// Moving the item to the conveyor's z depth makes it render at the belt layer.
 			good.transform.position = new Vector3( good.transform.position.x, good.transform.position.y, ConvayerLane.transform.position.z );
 			
-			good.transform.DORotate(new Vector3( 0,0,0 ), 1).SetDelay( delay );
+			good.transform.DORotate(Vector3.zero, 1).SetDelay( delay );
 			
 			good.transform.DOMoveX( ConvayerLane.transform.position.x - 3 , 1).SetDelay( delay );
 			

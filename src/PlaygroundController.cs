@@ -296,7 +296,7 @@ public class PlaygroundController : BaseController
 
 		foreach (GameObject dash in taskDashesList)
 		{
-			dash.transform.localScale = new Vector3(0, 0, 0);
+			dash.transform.localScale = Vector3.zero;
 		}
 
 		bool isPossible = true;
@@ -328,7 +328,7 @@ public class PlaygroundController : BaseController
 			{
 				taskGoodsList.Add(Instantiate(goodPrefab).GetComponent<GoodController>());
 				taskGoodsList[counter].transform.parent = taskGoodsPlaceholdersList[counter].transform;
-				taskGoodsList[counter].transform.localPosition = new Vector3(0,0,0);
+				taskGoodsList[counter].transform.localPosition = Vector3.zero;
 				taskGoodsList[counter].name = shelveController.goodsOnShelve[goodIndex].name;
 				foreach (Sprite goodSprite in shelveController.goodsSpritesList )
 				{
@@ -343,7 +343,7 @@ public class PlaygroundController : BaseController
 				taskGoodsList.Add(Instantiate(goodPrefab).GetComponent<GoodController>());
 				taskGoodsList[counter].name = shelveController.goodsOnShelve[goodIndex].name;
 				taskGoodsList[counter].transform.parent = taskGoodsPlaceholdersList[counter].transform;
-				taskGoodsList[counter].transform.localPosition = new Vector3(0,0,0);
+				taskGoodsList[counter].transform.localPosition = Vector3.zero;
 				taskGoodsList[counter].spriteRenderer.sprite  = shelveController.goodsOnShelve[goodIndex].spriteRenderer.sprite;
 			}
 			counter++;
@@ -508,7 +508,7 @@ public class PlaygroundController : BaseController
 		{
 			if (good != null)
 			{
-				good.transform.DOScale(new Vector3(1, 1, 1), 0.3f);
+				good.transform.DOScale(Vector3.one, 0.3f);
 			}
 		}
 
@@ -582,16 +582,16 @@ public class PlaygroundController : BaseController
 		maxScaleDist = gameBounds.transform.position.x - peppaTranasform.position.x;
 
 		finalGui.GetComponent<Alignment>().SetAlignment();
-		trolleyUIBackground.transform.localScale = new Vector3(0, 0, 0);
+		trolleyUIBackground.transform.localScale = Vector3.zero;
 
 		taskGUI.GetComponent<Alignment>().SetAlignment();
 		foreach (GameObject dash in taskDashesList)
 		{
-			dash.transform.localScale = new Vector3(0, 0, 0);
+			dash.transform.localScale = Vector3.zero;
 		}
 
-		fullGui.transform.localScale = new Vector3 (0, 0, 0);
-		Instance.resumeButton.transform.localScale = new Vector3(0, 0, 0);
+		fullGui.transform.localScale = Vector3.zero;
+		Instance.resumeButton.transform.localScale = Vector3.zero;
 		Instance.pausebutton.transform.localScale = Vector2.one;
 	}
 
@@ -599,10 +599,10 @@ public class PlaygroundController : BaseController
 	{
 		isCheckOutButtonPressed = false;
 		taskGUI.GetComponent<Alignment>().SetAlignment();
-		trolleyUIBackground.transform.localScale = new Vector3(0, 0, 0);
+		trolleyUIBackground.transform.localScale = Vector3.zero;
 		foreach (GameObject dash in taskDashesList)
 		{
-			dash.transform.localScale = new Vector3(0, 0, 0);
+			dash.transform.localScale = Vector3.zero;
 		}
 	}
 
@@ -745,17 +745,17 @@ public class PlaygroundController : BaseController
 
 			foreach (GameObject dash in taskPapreListDashes)
 			{
-				dash.transform.localScale = new Vector3(0, 0, 0);
+				dash.transform.localScale = Vector3.zero;
 			}
 
 			foreach (GameObject questionMark in taskPapreListQuestionMarks)
 			{
-				questionMark.transform.localScale = new Vector3(0, 0, 0);
+				questionMark.transform.localScale = Vector3.zero;
 			}
 
 			foreach (GameObject cross in taskPapreListCrosses)
 			{
-				cross.transform.localScale = new Vector3(0, 0, 0);
+				cross.transform.localScale = Vector3.zero;
 			}
 
 		showTask();
@@ -770,8 +770,8 @@ public class PlaygroundController : BaseController
 		if (!isTaskStarted)
 		{
 			isTaskStarted = true;
-			taskPaperListGameobject.transform.localPosition = new Vector3(0, 0, 0);
-			taskMomGameobject.transform.localPosition = new Vector3(0, 0, 0);
+			taskPaperListGameobject.transform.localPosition = Vector3.zero;
+			taskMomGameobject.transform.localPosition = Vector3.zero;
 			AudioController.PlayStream(GameManager.Instance.environmentAudioSource, bubblePopAudioClip, false );
 			taskGoodsList[0].transform.DOScale(new Vector3(1.8f, 1.8f, 1.8f), 0.4f).SetEase(Ease.OutBack).OnComplete(() => {
 				AudioController.PlayStream(GameManager.Instance.environmentAudioSource, bubblePopAudioClip, false );
@@ -815,11 +815,11 @@ public class PlaygroundController : BaseController
 				for (int i = 0; i < taskGoodsList.Count; i++)
 				{
 					taskGoodsList[i].transform.parent = taskGoodsPlaceholdersList[i].transform;
-					taskGoodsList[i].transform.DOLocalMove(new Vector3(0, 0, 0), 0.5f);
-					taskGoodsList[i].transform.DORotate(new Vector3(0, 0, 0), 0.5f);
+					taskGoodsList[i].transform.DOLocalMove(Vector3.zero, 0.5f);
+					taskGoodsList[i].transform.DORotate(Vector3.zero, 0.5f);
 					// Five tweens each set Playing on completion; setting the same state more than
 					// once has no further effect.
-					taskGoodsList[i].transform.DOScale(new Vector3(1, 1, 1), 0.5f).OnComplete(() => {
+					taskGoodsList[i].transform.DOScale(Vector3.one, 0.5f).OnComplete(() => {
 						gameState = GameStates.Playing;
 					});
 				}
@@ -852,9 +852,9 @@ public class PlaygroundController : BaseController
 		for(int i = 0; i < taskGoodsList.Count; i++)
 		{
 			taskGoodsList[i].transform.parent = resultPapreListPlaceholders[i].transform;
-			taskGoodsList[i].transform.localPosition = new Vector3(0,0,0);
-			taskGoodsList[i].transform.Rotate(new Vector3(0,0,0));
-			taskGoodsList[i].transform.localScale = new Vector3(0,0,0);
+			taskGoodsList[i].transform.localPosition = Vector3.zero;
+			taskGoodsList[i].transform.Rotate(Vector3.zero);
+			taskGoodsList[i].transform.localScale = Vector3.zero;
 		}
 
 		// Items are matched to the list by name, not by reference, because the list entries are
@@ -883,7 +883,7 @@ public class PlaygroundController : BaseController
 		MomTransform.gameObject.SetActive(false);
 		foreach (GameObject el in taskPapreListWritings)
 		{
-			el.transform.localScale = new Vector3(0, 0, 0);
+			el.transform.localScale = Vector3.zero;
 		}
 		pauseGUI.SetActive(false);
 		TrolleyController.Instance.GetComponent<Collider2D>().enabled = false;
@@ -896,15 +896,15 @@ public class PlaygroundController : BaseController
 				}
 		}
 
-		taskPaperListGameobject.transform.DOLocalMove(new Vector3(0, 0, 0), 0.4f);
-		taskMomGameobject.transform.DOLocalMove(new Vector3(0, 0, 0), 0.4f);//Show UI process
+		taskPaperListGameobject.transform.DOLocalMove(Vector3.zero, 0.4f);
+		taskMomGameobject.transform.DOLocalMove(Vector3.zero, 0.4f);//Show UI process
 		taskGUI.transform.DOMoveY(10, 0.3f).OnComplete(() => {
 				for (int i = 0; i < TrolleyController.Instance.goodsInTrolley.Count; i++)
 				{
 					TrolleyController.Instance.goodsInTrolley[i].transform.parent = resultPapreListPlaceholders[i].transform;
-					TrolleyController.Instance.goodsInTrolley[i].transform.localPosition = new Vector3(0,0,0);
+					TrolleyController.Instance.goodsInTrolley[i].transform.localPosition = Vector3.zero;
 					TrolleyController.Instance.goodsInTrolley[i].transform.Rotate(0,0,0);
-					TrolleyController.Instance.goodsInTrolley[i].transform.localScale = new Vector3(0,0,0);
+					TrolleyController.Instance.goodsInTrolley[i].transform.localScale = Vector3.zero;
 					TrolleyController.Instance.goodsInTrolley[i].GetComponent<SpriteRenderer>().sortingLayerName = "interface";
 					TrolleyController.Instance.goodsInTrolley[i].GetComponent<SpriteRenderer>().sortingOrder = 4;
 				}
@@ -999,9 +999,9 @@ public class PlaygroundController : BaseController
 									if (taskGoodsList[5] != null)
 									{
 										taskGoodsList[5].transform.parent = resultPapreListPlaceholders[5].transform;
-										taskGoodsList[5].transform.localPosition = new Vector3(0,0,0);
-										taskGoodsList[5].transform.localScale = new Vector3(0,0,0);
-										taskGoodsList[5].transform.Rotate(new Vector3(0,0,0));
+										taskGoodsList[5].transform.localPosition = Vector3.zero;
+										taskGoodsList[5].transform.localScale = Vector3.zero;
+										taskGoodsList[5].transform.Rotate(Vector3.zero);
 										taskGoodsList[5].transform.DOScale(new Vector3(1.8f, 1.8f, 1.8f), 0.4f).SetEase(Ease.OutBack).OnComplete(() => {
 											taskPapreListCrosses[5].transform.DOScale(new Vector3(2, 2, 2), 0.3f).SetEase(Ease.OutBack).OnComplete(() => {
 												AudioController.PlayStream(GameManager.Instance.environmentAudioSource, bubblePopAudioClip, false );
@@ -1247,7 +1247,7 @@ public class PlaygroundController : BaseController
 	resultFails = 0;
 	taskGoodsInTrolleyCount = 0;
 	gameState = GameStates.ShowingTask;
-	shop.transform.position = new Vector3(0, 0, 0);
+	shop.transform.position = Vector3.zero;
 	TrolleyController.Instance.init();
  	initShelves();
 	createTaskList();
@@ -1273,7 +1273,7 @@ public class PlaygroundController : BaseController
 	CancelInvoke("playCheckoutBeep");
 	 GoToCheckOutbutton.GetComponent<Animator>().enabled = false;
 	print("release");
-	shop.transform.position = new Vector3(0, 0, 0);
+	shop.transform.position = Vector3.zero;
 	foreach (ShelveController shelve in shelves)
 	{
 		Destroy(shelve.gameObject);
